@@ -77,7 +77,7 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Every level has the same layout: spawn at the origin, passengers beside the pick point 40
+    /// Every level has the same layout: spawn 5 ahead, passengers beside the pick point 40
     /// ahead, the drop point 400 ahead (far past the traffic's 150), water 60 to the side.
     /// </summary>
     static void BuildGamePlay()
@@ -123,7 +123,7 @@ public static class Scenes
         for (int n = 0; n < 15; n++)
         {
             GameObject level = ui.levels[n] = Make("Level" + (n + 1), null, false);
-            Make("SpawnPoint", level);
+            Make("SpawnPoint", level, true, 0, 5);
             GameObject riders = Make("Passengers", level);
             string[] names = { "Male1", "Male2", "Female1" };
             for (int i = 0; i < 3; i++)

@@ -35,4 +35,20 @@ public class AdsTests : GameTest
         Assert.Contains("Ad shown: banner Banner Bottom", Output);
         Assert.Contains("HideBanner", Output);
     }
+
+    [Fact]
+    public void WithNoAdLoadedAShowRequestsOneAndShowsNothing()
+    {
+        AdsManager ads = AdsManager.Instance;
+        ads.ShowInterstitial();
+        ads.ShowInterstitial();
+        Assert.Equal(1, Count("Ad shown: interstitial"));
+        ads.ShowInterstitial();
+        Assert.Equal(2, Count("Ad shown: interstitial"));
+
+        ads.ShowRewardedVideoAd();
+        ads.ShowRewardedVideoAd();
+        Assert.Equal(1, Count("Ad shown: rewarded video"));
+        Assert.True(RewardBasedVideoAd.Instance.IsLoaded());
+    }
 }
