@@ -64,8 +64,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            return Engine.objects.Where(go => go.activeInHierarchy)
-                .SelectMany(go => go.components).Where(type.IsInstanceOfType).ToArray();
+            return Engine.Live<Component>().Where(type.IsInstanceOfType).ToArray();
         }
     }
 
