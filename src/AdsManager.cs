@@ -179,7 +179,11 @@ public class AdsManager : MonoBehaviour
 
     public void InitInterstitial()
     {
-
+        // The shown or failed interstitial is released before its replacement is requested.
+        if (AdmobInterstitial != null)
+        {
+            AdmobInterstitial.Destroy();
+        }
         AdmobInterstitial = new InterstitialAd(InterstitialAdId);
         AdRequest request = new AdRequest.Builder().Build();
         AdmobInterstitial.LoadAd(request);

@@ -108,6 +108,11 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Console.WriteLine("Ad shown: interstitial");
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+        }
     }
 
     public class RewardBasedVideoAd
