@@ -6,7 +6,7 @@ using Xunit;
 public class AdsTests : GameTest
 {
     [Fact]
-    public void J16_OneManagerServesBannerInterstitialAndRewardedVideo()
+    public void OneManagerServesBannerInterstitialAndRewardedVideo()
     {
         AdsManager ads = AdsManager.Instance;
         Assert.Equal(1, Count("Ad shown: banner"));

@@ -10,7 +10,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J11_HudSwitchesWipersLightsCameraControlsAndMinimap()
+    public void HudSwitchesWipersLightsCameraControlsAndMinimap()
     {
         PlayLevelOne();
         Assert.Contains("on: TpsCamera, PickPoint, Arrows, Viper glow, wiping |", Do("click Viper", "wait 2"));
@@ -38,7 +38,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J12_ReplayNextLevelReplayAfterCompletionHomeAndExit()
+    public void ReplayNextLevelReplayAfterCompletionHomeAndExit()
     {
         PlayLevelOne();
         Complete();
@@ -54,7 +54,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J13_StoreLinksOpenTheirAddresses()
+    public void StoreLinksOpenTheirAddresses()
     {
         Menu();
         Do("click RateUs", "click MoreGames", "click Play", "click Level1", "click Pause");
@@ -63,7 +63,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J14_HornSoundsWhileHeld()
+    public void HornSoundsWhileHeld()
     {
         PlayLevelOne();
         Assert.Contains("Horn sound", Do("hold Horn"));

@@ -9,7 +9,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J5_LevelOneSetsCountdownGrassLookBusAtSpawnAndTouchControls()
+    public void LevelOneSetsCountdownGrassLookBusAtSpawnAndTouchControls()
     {
         string line = PlayLevelOne();
         Assert.Contains("music 0.5", line);
@@ -37,7 +37,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J6_CountdownShowsMinutesAndSecondsThenFailsAtZero()
+    public void CountdownShowsMinutesAndSecondsThenFailsAtZero()
     {
         PlayLevelOne();
         Assert.Contains("TimeText 03:19", Do("wait 1"));
@@ -48,7 +48,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J7_StandingOnThePickPointFillsTheBarThenStopsTheBusAndSendsPassengers()
+    public void StandingOnThePickPointFillsTheBarThenStopsTheBusAndSendsPassengers()
     {
         PlayLevelOne();
         Assert.Contains("parking 51%", Do("drive PickPoint", "wait 1"));
@@ -69,7 +69,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J8_PassengersWalkTheirOwnPathsSitAndRideThenTheBusIsFreed()
+    public void PassengersWalkTheirOwnPathsSitAndRideThenTheBusIsFreed()
     {
         PlayLevelOne();
         Assert.Contains("seated 3/3 | sky Grass, light 1 | on: TpsCamera, DropPoint, Arrows", PickUpAndBoard());
@@ -89,7 +89,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J9_DropOffCompletesPaysTimeLeftTimesTenAndUnlocksTheNextLevel()
+    public void DropOffCompletesPaysTimeLeftTimesTenAndUnlocksTheNextLevel()
     {
         PlayLevelOne();
         string line = Complete();
@@ -111,7 +111,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J10_WaterFailsTheLevelOnce()
+    public void WaterFailsTheLevelOnce()
     {
         PlayLevelOne();
         Assert.Contains("| LevelFailPanel |", Do("drive Water", "wait 1"));
@@ -138,7 +138,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J15_FarUnseenTrafficIsRemovedAndCounted()
+    public void FarUnseenTrafficIsRemovedAndCounted()
     {
         PlayLevelOne();
         GameObject.Find("Pedestrian").GetComponent<Renderer>().isVisible = true;

@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void J1_SplashAfterHomeResetsTimeAndMusicShowsOneInterstitialThenMenu()
+    public void SplashAfterHomeResetsTimeAndMusicShowsOneInterstitialThenMenu()
     {
         PlayLevelOne();
         Assert.Contains("Loading | music 0.5", Do("click Pause", "click Home"));
@@ -26,7 +26,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_MenuShowsCashRaisedTo100AndOpensAndClosesTheLevelList()
+    public void MenuShowsCashRaisedTo100AndOpensAndClosesTheLevelList()
     {
         Assert.Contains("MainMenuPanel | TotalCash 100", Menu());
         Assert.Equal(100, PlayerPrefs.GetInt("TotalCash"));
@@ -42,7 +42,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_MenuOpensExactlyTheFlaggedLevelsAndLockedOnesDoNothing()
+    public void MenuOpensExactlyTheFlaggedLevelsAndLockedOnesDoNothing()
     {
         PlayerPrefs.SetString("LevelThreeUnL", "T");
         PlayerPrefs.SetString("LevelFifteenUnL", "T");
@@ -61,7 +61,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_LevelButtonSavesTheLevelShowsLoadingAndLoadsGamePlay()
+    public void LevelButtonSavesTheLevelShowsLoadingAndLoadsGamePlay()
     {
         Menu();
         Do("click Play");
