@@ -153,7 +153,7 @@ public class PlayUI : MonoBehaviour
             for (int j = 0; j < GrassTextures.Length; j++)
             {
                 tempTextures[j] = new SplatPrototype();
-                tempTextures[j].texture = (Texture2D)GrassTextures[j];
+                tempTextures[j].texture = GrassTextures[j];
 
             }
             trn.terrainData.splatPrototypes = tempTextures;
@@ -166,7 +166,7 @@ public class PlayUI : MonoBehaviour
             for (int j = 0; j < DesertTextures.Length; j++)
             {
                 tempTextures[j] = new SplatPrototype();
-                tempTextures[j].texture = (Texture2D)DesertTextures[j];
+                tempTextures[j].texture = DesertTextures[j];
             }
             trn.terrainData.splatPrototypes = tempTextures;
             RenderSettings.skybox = DesertSky;
@@ -178,7 +178,7 @@ public class PlayUI : MonoBehaviour
             for (int j = 0; j < SnowTextures.Length; j++)
             {
                 tempTextures[j] = new SplatPrototype();
-                tempTextures[j].texture = (Texture2D)SnowTextures[j];
+                tempTextures[j].texture = SnowTextures[j];
             }
             trn.terrainData.splatPrototypes = tempTextures;
             RenderSettings.skybox = SnowSky;
@@ -191,7 +191,7 @@ public class PlayUI : MonoBehaviour
             for (int j = 0; j < GrassTextures.Length; j++)
             {
                 tempTextures[j] = new SplatPrototype();
-                tempTextures[j].texture = (Texture2D)GrassTextures[j];
+                tempTextures[j].texture = GrassTextures[j];
             }
             trn.terrainData.splatPrototypes = tempTextures;
             RenderSettings.skybox = GrassSky;
@@ -213,7 +213,7 @@ public class PlayUI : MonoBehaviour
             time--;
             // For example, time 125 gives min 2 and sec 5, shown as "02:05".
             min = Mathf.FloorToInt(time / 60f);
-            sec = Mathf.FloorToInt((float)(time - min * 60));
+            sec = Mathf.FloorToInt(time - min * 60);
             TimeText.text = string.Format("{00:00}:{01:00}", min, sec);
             // The loop never exits. After failing, timeScale 0 freezes the wait, so time stops at
             // 0.
